@@ -307,9 +307,7 @@ public class Baby2Cache : MonoBehaviour
         string url = (string)readFileRang.Current;
         if (string.IsNullOrEmpty(url))
         {
-            // From here the chain continues in DownLoadTexture, so after the first item the rest
-            // of the list is also added to the memory cache.
-            DownLoadTexture(complete);
+            DownloadToLoadNoCache(complete);
             return;
         }
         string fileName = convertMD5FileName(url);
@@ -317,7 +315,7 @@ public class Baby2Cache : MonoBehaviour
 
         if (File.Exists(localName))
         {
-             DownLoadTexture(complete);
+             DownloadToLoadNoCache(complete);
         }
         else
         {
@@ -328,7 +326,7 @@ public class Baby2Cache : MonoBehaviour
                     Debug.Log("download:" + url);
                     SaveTexture2DToLocal(localName, texture2D);
                 }
-                DownLoadTexture(complete);
+                DownloadToLoadNoCache(complete);
             });
         }
     }
@@ -342,8 +340,7 @@ public class Baby2Cache : MonoBehaviour
         {
             DownLoadTexture(localLoadPath + fileName, (result, texture2D) =>
             {
-                // Reports success even when the disk read failed, so the texture may be null.
-                callback(true, texture2D);
+                callback(result, texture2D);
             });
         }
         else

@@ -16,11 +16,16 @@ public class OnBack : MonoBehaviour
 		{
 			if(com_public.IsPause())
 			{
-				
+				// 与暂停面板的继续按钮相同
+				Destroy(com_public.getBlackPrefab());
+				com_public.setGameResume();
+				LORVEVIK_TouchUpdate.setGameState(LORVEVIK_GameState.GameRunning);
+				com_public.InitStancePause();
+				com_public.DisablePauseView();
 			}
 			else
 			{
-				
+				com_public.InitPauseView();
 			}
 		}
 	}
