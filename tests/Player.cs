@@ -25,7 +25,7 @@ static class Player
 	{
 		ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
 		start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Example.dll"));
-		start.Environment.Remove("http_proxy");
+		foreach (string name in new[] { "http_proxy", "UNITY_PLATFORM", "LANG" }) start.Environment.Remove(name);
 		start.Environment["UNITY_PERSISTENT_DATA_PATH"] = dataPath ?? NewDataPath();
 		foreach (string setting in settings)
 		{
