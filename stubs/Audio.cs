@@ -61,6 +61,7 @@ namespace UnityEngine
 			playingClip = c;
 			playing = true;
 			startedAt = Time.realtimeSinceStartup - from;
+			played = 0;
 			Engine.Out.WriteLine("sound " + c.name);
 		}
 	}

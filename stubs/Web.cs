@@ -41,7 +41,6 @@ namespace UnityEngine
 			catch (Exception e) { failure = e.Message; }
 		}
 
-		public bool isDone { get { return download.IsCompleted; } }
 		public string error { get { Wait(); return failure; } }
 		public string text { get { Wait(); return bytes == null ? "" : System.Text.Encoding.UTF8.GetString(bytes); } }
 

@@ -77,8 +77,6 @@ public class exSpriteAnimation : MonoBehaviour
 	exSpriteAnimClip playing;
 	float time;
 
-	public bool isPlaying { get { return playing != null; } }
-
 	void Awake()
 	{
 		if (playAutomatically) PlayDefault();
