@@ -51,7 +51,7 @@ namespace UnityEngine
 				Wait();
 				if (bytes == null) return null;
 				Texture2D t = Texture2D.Decode(bytes);
-				if (t != null) t.name = Path.GetFileName(new Uri(url.Replace("file:////", "file:///")).AbsolutePath);
+				if (t != null) t.name = Path.GetFileName(url.Split('?')[0]);
 				return t;
 			}
 		}
