@@ -241,9 +241,17 @@ public class Baby2Cache : MonoBehaviour
         }
         else
         {
-            // A non-error response whose body is not valid JSON throws inside the coroutine, and
-            // the callback is never called.
-            callback(true, LitJson.JsonMapper.ToObject(RemoveBom(www.text)));
+            // A body that is not valid JSON counts as a failed request, so the saved copy is used.
+            JsonData json = null;
+            try
+            {
+                json = LitJson.JsonMapper.ToObject(RemoveBom(www.text));
+            }
+            catch (Exception e)
+            {
+                Debug.Log(e.ToString());
+            }
+            callback(json != null, json);
         }
     }
 

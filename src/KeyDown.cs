@@ -16,7 +16,7 @@ public class KeyDown : MonoBehaviour
 	}//Update()
 	
 	/// <summary>
-	/// Skipped once every note is answered, since TipsFlick.Position would read a 0 pad.
+	/// The tip is skipped once every note is answered, since TipsFlick.Position would read a 0 pad.
 	/// </summary>
 	private void NextFlickPos()
 	{
@@ -24,8 +24,8 @@ public class KeyDown : MonoBehaviour
 		if(Global.NoteAnswered<Global.LenOfNotes[Global.WhichMusic])
 		{
 			TipsFlick.Position();
-			ResetNumPos(WhichKeyDown-1);
 		}
+		ResetNumPos(WhichKeyDown-1);
 	}//NextFlickPos()
 	
 	private void ResetNumPos(int key)

@@ -212,7 +212,7 @@ public class LORVEVIK_TouchUpdate : MonoBehaviour
                 }
                 else if (Input.GetTouch(0).phase == TouchPhase.Stationary)
                 {
-                    RayControlMove(Input.GetTouch(0).position);
+                    RayControlStationary(Input.GetTouch(0).position);
                 }
                 else if (Input.GetTouch(0).phase == TouchPhase.Ended)
                 {

@@ -27,7 +27,7 @@ public class MoreGameBeatFrame : MonoBehaviour
         {
             this.changedFrameTime = 0;    
             this.checkAppInfos();
-            if(this.apps == null)
+            if(this.apps == null || this.apps.Count == 0)
             {
                 return;
             }

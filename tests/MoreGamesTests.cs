@@ -66,14 +66,19 @@ public class MoreGamesTests
 	}
 
 	[Fact]
-	public void WithoutThePromotionServerTheSavedCatalogueAndIconsAreUsed()
+	public void WithoutThePromotionServerOrWithABodyThatIsNotJsonTheSavedCatalogueAndIconsAreUsed()
 	{
 		string data = Player.NewDataPath();
 		Player.Run("wait 0.5", data);
-		string output = Player.Run("wait 4.2;look", data, "--offline");
-		Assert.Contains("WEB读取mainframe失败", output);
 		string firstIcon = Path.GetFileName(CachedFile(data, Urls("recommendedApps", "iconUrl")[0]));
-		Assert.Contains("look MoreGames " + firstIcon, output);
+		string busy = Player.NewDataPath();
+		File.WriteAllText(Path.Combine(busy, "moregame.json"), "<html>Service busy</html>");
+		PromotionServer busyServer = new PromotionServer(busy);
+		foreach (string output in new[] { Player.Run("wait 4.2;look", data, "--offline"), Player.Run("wait 4.2;look", data, "--offline", "http_proxy=http://127.0.0.1:" + busyServer.Port) })
+		{
+			Assert.Contains("WEB读取mainframe失败", output);
+			Assert.Contains("look MoreGames " + firstIcon, output);
+		}
 	}
 
 	[Fact]
