@@ -23,7 +23,7 @@ public class Button:LORVEVIK_Button
 		BC = gameObject.GetComponent<BoxCollider>();
 		
 		Global = GlobalData.GetSingleton();
-		RegisterEvent(ImageClick,3);
+		RegisterEvent(ImageClick,LORVEVIK_Type.CLICK_UP);
 	}//Start()
 	
 	// Update is called once per frame

@@ -9,7 +9,7 @@ public class Key : LORVEVIK_Button
 	{
 		Single = this;
 		
-		RegisterEvent("Key_3",3);
+		RegisterEvent("Key_3",LORVEVIK_Type.CLICK_UP);
 		BC = gameObject.AddComponent<BoxCollider>();
 		BC.isTrigger = true;
 	}//Start()

@@ -73,9 +73,9 @@ public class com_score_btn : LORVEVIK_Button {
 			}
 			break;
 		}
-		// type_none is 0. With fading on, every other type locks touch right away, which blocks
+		// With fading on, every type but type_none locks touch right away, which blocks
 		// clicks during the delayed load; without it the load path has already set touch running.
-		if(btntype > 0 && pSingleton.whetherfadeout)
+		if(btntype > ComScoreBtnType.type_none && pSingleton.whetherfadeout)
 			LORVEVIK_TouchUpdate.setGameState(LORVEVIK_GameState.GameNothing);
 	}
 
