@@ -67,8 +67,6 @@ public class KeyUpdate : MonoBehaviour {
 	void Start()
 	{
 		//在Hierarchy面板创建一个父物体,用于统一管理实例化的预置物
-		GlobalData global = GlobalData.GetSingleton();
-		
 		NumberParent = new GameObject("Numbers");
 		NumberParent.transform.position = new Vector3(0f,0f,0f);
 		

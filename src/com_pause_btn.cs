@@ -72,8 +72,7 @@ public class com_pause_btn : LORVEVIK_Button {
 			break;//重啟游戏
 		case PauseBtnType.GoOnType:
 			// Destroys the shared overlay; getBlackPrefab builds a new one on the next pause.
-			GameObject obj = com_public.getBlackPrefab();
-			Destroy(obj);
+			Destroy(com_public.getBlackPrefab());
 			updateFunction = new DelegateFunction(doSomething);
 			PauseComplete();
 			com_public.InitStancePause();

@@ -172,9 +172,8 @@ public class com_public {
 	public static bool IsPause()
 	{
 		// Gives the same answer as getGameState.
-		bool ispause = true;
 		com_public pSingleton = getSingleton();
-		return pSingleton.ispause == ispause;
+		return pSingleton.ispause;
 	}
 	/*
 	 * 设置函数回调

@@ -241,11 +241,11 @@ public class com_score_main : MonoBehaviour {
 		int initx = -5;
 		int cur_score = howmang_score;
 		int first = 0;
-		int[] intscore = new int[]{(int)(cur_score/10000),
-			(int)(cur_score%10000/1000),
-			(int)(cur_score%1000/100),
-			(int)(cur_score%100/10),
-			(int)(cur_score%10)};
+		int[] intscore = new int[]{cur_score/10000,
+			cur_score%10000/1000,
+			cur_score%1000/100,
+			cur_score%100/10,
+			cur_score%10};
 		while(true)
 		{
 			if(intscore[first] > 0) {break;}

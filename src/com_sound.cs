@@ -34,7 +34,7 @@ public class com_sound {
 		{
 			GameObject tempAudioGameObject = new GameObject("common_sound");
 			tempAudioGameObject.transform.position = new Vector3(0, 0, 0);
-			AudioSource audioSource = tempAudioGameObject.AddComponent<AudioSource>() as AudioSource;
+			AudioSource audioSource = tempAudioGameObject.AddComponent<AudioSource>();
 			audioSource.PlayOneShot(aclip);
 			// des keeps the sound alive through a level load.
 			if(des)
