@@ -168,7 +168,7 @@ public class LORVEVIK_TouchUpdate : MonoBehaviour
         }
     }
     RaycastHit hit;
-    GameObject temp;
+    GameObject pressedObject;
     LORVEVIK_TouchMono sptr;
     static Vector3 clickpoint;
     public static Vector3 keyPoint
@@ -183,7 +183,7 @@ public class LORVEVIK_TouchUpdate : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        temp = null;
+        pressedObject = null;
         sptr = null;
         setGameState(LORVEVIK_GameState.GameRunning);
     }
@@ -259,7 +259,7 @@ public class LORVEVIK_TouchUpdate : MonoBehaviour
 			if (lorvevik && ( (lorvevik.getState & ggstate) > 0) )
             {
                 lorvevik.onTouchDown();
-                temp = ef;
+                pressedObject = ef;
                 sptr = lorvevik;
             }
         }
@@ -288,7 +288,7 @@ public class LORVEVIK_TouchUpdate : MonoBehaviour
         // Cleared unconditionally so a release always ends the press, even if the target was
         // destroyed.
         sptr = null;
-        temp = null;
+        pressedObject = null;
     }
 
     void RayControlMove(Vector3 vec)

@@ -206,10 +206,10 @@ public class com_score_main : MonoBehaviour {
 		}
 		int index = star_ptr;
 		// The clone starts at 3.5x scale and flies for 0.42 s.
-		GameObject sss = Instantiate(com_star, StarBeginPos[index], Camera.main.transform.rotation) as GameObject;
-		sss.transform.localScale = new Vector3(3.5f, 3.5f, 1);
-		com_moveto.InitMoveTo(sss, StarEndPos[index], 0.42f);
-		com_moveto.InitScaleTo(sss, Vector3.one, 0.42f);
+		GameObject star = Instantiate(com_star, StarBeginPos[index], Camera.main.transform.rotation) as GameObject;
+		star.transform.localScale = new Vector3(3.5f, 3.5f, 1);
+		com_moveto.InitMoveTo(star, StarEndPos[index], 0.42f);
+		com_moveto.InitScaleTo(star, Vector3.one, 0.42f);
 		// 0.43 s so the move has ended before the slot is swapped.
 		Invoke("OverStarOne", 0.43f);
 	}
